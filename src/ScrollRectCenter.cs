@@ -253,3 +253,9 @@ public class ScrollRectCenter : MonoBehaviour, IEndDragHandler, IDragHandler, IB
 		PlayerPrefs.SetInt ("role", center);
 	}
 }
+
+public enum ScrollDir
+{
+	Horizontal,
+	Vertical
+}
