@@ -4,16 +4,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using LuaInterface;
 
 static class Example
 {
 	static readonly Dictionary<string, Action<string[]>> jobs = new Dictionary<string, Action<string[]>>
 	{
 		{ "quit", Quit },
+		{ "lua", RunLua },
 	};
 
 	const string Usage = @"usage: mono Example.exe <job> <inputs>
-  quit                      clicks the version pop-up's quit button";
+  quit                      clicks the version pop-up's quit button
+  lua <script.lua>          runs the script as the game does; its OnDrop goes through a UICallback";
 
 	static int Main(string[] args)
 	{
@@ -31,5 +34,19 @@ static class Example
 	{
 		new GameObject("quit").AddComponent<VersionPop>().click();
 		Console.WriteLine("application quitting: " + Application.isQuitting);
+	}
+
+	static void RunLua(string[] args)
+	{
+		LuaManager lua = AppFacade.Instance.LuaMgr;
+		lua.DoFile(args[0]);
+		LuaFunction onDrop = lua.GetFunction("OnDrop");
+		if (onDrop != null)
+		{
+			var target = new GameObject("dropTarget");
+			var callback = target.AddComponent<UICallback>();
+			callback.DropCallback = onDrop;
+			callback.DropCallback.Call(target);
+		}
 	}
 }

@@ -121,6 +121,12 @@ end";
 			lua.PushCopy(-4);
 			lua.Call(3, 0);
 			lua.Pop(3);
+			// Known to package.loaded too, so errors name the function.
+			lua.GetGlobal("package");
+			lua.GetField(-1, "loaded");
+			lua.PushCopy(-3);
+			lua.SetField(-2, className);
+			lua.Pop(2);
 			lua.SetGlobal(className);
 		}
 
