@@ -1,17 +1,8 @@
-using System.IO;
 using LuaInterface;
 using Xunit;
 
 public class LuaTest : EngineTest
 {
-	static LuaFunction Run(string script, string function)
-	{
-		string file = Path.GetTempFileName() + ".lua";
-		File.WriteAllText(file, script);
-		AppFacade.Instance.LuaMgr.DoFile(file);
-		return AppFacade.Instance.LuaMgr.GetFunction(function);
-	}
-
 	[Fact]
 	public void ScriptsUseMtaServiceAndDropCallbacksReachLua()
 	{
