@@ -5,22 +5,28 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using Spine.Unity;
 using LuaInterface;
 
-static class Example
+public static class Example
 {
 	static readonly Dictionary<string, Action<string[]>> jobs = new Dictionary<string, Action<string[]>>
 	{
 		{ "quit", Quit },
 		{ "lua", RunLua },
 		{ "pitch", Pitch },
+		{ "carousel", Carousel },
 	};
 
 	const string Usage = @"usage: mono Example.exe <job> <inputs>
   quit                      clicks the version pop-up's quit button
   lua <script.lua>          runs the script as the game does; its OnDrop goes through a UICallback
   pitch [robot] <touch>...  touches on the pitch: down:X,Y drag:DX,DY swipe:DX,DY,VELOCITY up
-                            (screen pixels of 720x1280; robot tags the top role ""robot"")";
+                            (screen pixels of 720x1280; robot tags the top role ""robot"")
+  carousel [effect2] <x>... drags the role carousel's content to each x, then confirms the role
+                            (effect2 sets PlayerPrefs ""effect"" to 2 first)";
 
 	static int Main(string[] args)
 	{
@@ -65,26 +71,38 @@ static class Example
 		return token.Substring(token.IndexOf(':') + 1).Split(',').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 	}
 
-	static void Pitch(string[] args)
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		var go = new GameObject(name, components);
+		go.transform.SetParent(parent.transform);
+		return go;
+	}
+
+	// The pitch as its scene holds it: the main camera, and the touch control with both roles.
+	public static GameObject BuildPitch(string luaFile)
 	{
 		var camera = new GameObject("Main Camera", typeof(Camera));
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0, 0, -10);
 		var pitch = new GameObject("pitch");
 		pitch.SetActive(false);
-		var controller = new GameObject("controller");
-		controller.transform.SetParent(pitch.transform);
-		var top = new GameObject("roleTop");
-		top.tag = args.Contains("robot") ? "robot" : "role1";
-		top.transform.SetParent(controller.transform);
-		top.transform.localPosition = new Vector3(0, 3, 0);
-		var bottom = new GameObject("roleBottom");
-		bottom.tag = "role2";
-		bottom.transform.SetParent(controller.transform);
-		bottom.transform.localPosition = new Vector3(0, -3, 0);
-		Serialize(pitch.AddComponent<DragExtension>(), "m_LuaFile", "Example.PitchLog");
+		var controller = Child(pitch, "controller");
+		Child(controller, "roleTop").tag = "role1";
+		Child(controller, "roleBottom").tag = "role2";
+		pitch.transform.Find("controller/roleTop").localPosition = new Vector3(0, 3, 0);
+		pitch.transform.Find("controller/roleBottom").localPosition = new Vector3(0, -3, 0);
+		Serialize(pitch.AddComponent<DragExtension>(), "m_LuaFile", luaFile);
 		pitch.SetActive(true);
 		PlayerLoop.Step(0.02f);
+		return pitch;
+	}
+
+	static void Pitch(string[] args)
+	{
+		GameObject pitch = BuildPitch("Example.PitchLog");
+		Transform top = pitch.transform.Find("controller/roleTop"), bottom = pitch.transform.Find("controller/roleBottom");
+		if (args.Contains("robot"))
+			top.gameObject.tag = "robot";
 
 		var finger = new FingerGestures.Finger();
 		var position = new Vector2();
@@ -121,8 +139,64 @@ static class Example
 				pitch.SendMessage("OnFingerUp", new FingerUpEvent { Position = position, Finger = finger });
 			}
 			PlayerLoop.Step(0.02f);
-			Console.WriteLine("roleTop " + top.transform.position + "  roleBottom " + bottom.transform.position);
+			Console.WriteLine("roleTop " + top.position + "  roleBottom " + bottom.position);
 		}
 		UnityEngine.Object.DestroyImmediate(pitch);
+	}
+
+	// The role selector as its prefab holds it: a 400-wide content child per role and one more,
+	// the display as child 2, and the name beside it.
+	public static ScrollRectCenter BuildCarousel()
+	{
+		var panel = new GameObject("rolePanel", typeof(RectTransform));
+		Child(panel, "name", typeof(RectTransform), typeof(Text));
+		GameObject select = Child(panel, "roleSelect", typeof(RectTransform));
+		select.SetActive(false);
+		GameObject content = Child(Child(select, "Viewport", typeof(RectTransform)), "Content", typeof(RectTransform));
+		foreach (string role in new[] { "Messi", "Balotelli", "CRonaldo", "More" })
+			((RectTransform)Child(content, role, typeof(RectTransform), typeof(SkeletonGraphic)).transform).sizeDelta = new Vector2(400, 600);
+		Child(select, "Scrollbar", typeof(RectTransform));
+		Child(Child(select, "Display", typeof(RectTransform)), "placeholder", typeof(RectTransform));
+		select.AddComponent<ScrollRect>().content = (RectTransform)content.transform;
+		select.AddComponent<AudioSource>();
+		select.AddComponent<AudioSource>();
+		select.AddComponent<ScrollRectCenter>().Dir = ScrollDir.Horizontal;
+		select.SetActive(true);
+		PlayerLoop.Step(0.02f);
+		return select.GetComponent<ScrollRectCenter>();
+	}
+
+	// Drags the content to x as the ScrollRect does, then lets it snap.
+	public static void Scroll(ScrollRectCenter carousel, float x)
+	{
+		Transform content = carousel.GetComponent<ScrollRect>().content;
+		carousel.OnBeginDrag(new PointerEventData());
+		content.localPosition = new Vector3(x, 0, 0);
+		carousel.OnDrag(new PointerEventData());
+		PlayerLoop.Step(0.02f);
+		carousel.OnEndDrag(new PointerEventData());
+		for (int i = 0; i < 100; i++)
+			PlayerLoop.Step(0.02f);
+	}
+
+	static void Carousel(string[] args)
+	{
+		if (args.Contains("effect2"))
+			PlayerPrefs.SetInt("effect", 2);
+		ScrollRectCenter carousel = BuildCarousel();
+		AudioSource[] audio = carousel.GetComponents<AudioSource>();
+		Console.WriteLine("pointer sound muted: " + audio[0].mute + ", voice muted: " + audio[1].mute);
+		foreach (string x in args.Where(a => a != "effect2"))
+		{
+			Scroll(carousel, Numbers(x)[0]);
+			Transform shown = carousel.transform.Find("Display").GetChild(0);
+			Console.WriteLine("> " + x);
+			Console.WriteLine("name: " + carousel.transform.parent.Find("name").GetComponent<Text>().text);
+			Console.WriteLine("voice: " + (audio[1].played.Count > 0 ? audio[1].played.Last().name : "none"));
+			Console.WriteLine("display: " + shown.name + " " + (shown.GetComponent<SkeletonGraphic>() == null ? "" : shown.GetComponent<SkeletonGraphic>().AnimationState.CurrentAnimation));
+			Console.WriteLine("content x: " + carousel.GetComponent<ScrollRect>().content.localPosition.x.ToString("0.##"));
+			carousel.RoleIndex();
+			Console.WriteLine("role: " + PlayerPrefs.GetInt("role"));
+		}
 	}
 }

@@ -88,6 +88,22 @@ public class ScrollRectCenter : MonoBehaviour, IEndDragHandler, IDragHandler, IB
 		}
     }
 
+    void Start()
+    {
+        _scrollView = GetComponent<ScrollRect>();
+        _content = _scrollView.content;
+        // A child is centred when the content has moved back by the sizes of the children before it.
+        float pos = 0;
+        for (int i = 0; i < _content.childCount; i++)
+        {
+            _childrenPos.Add(pos);
+            if (Dir == ScrollDir.Horizontal)
+                pos -= GetChildItemWidth(i);
+            else
+                pos += GetChildItemHeight(i);
+        }
+    }
+
     private float GetChildItemWidth(int index)
     {
         Transform child = _content.GetChild(index);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
@@ -28,23 +27,9 @@ package.preload.Recorder = function()
 	return role
 end
 function Calls() local all = table.concat(record, '; ') record = {} return all end", "Calls");
-		var camera = new GameObject("Main Camera", typeof(Camera));
-		camera.tag = "MainCamera";
-		camera.transform.position = new Vector3(0, 0, -10);
-		pitch = new GameObject("pitch");
-		pitch.SetActive(false);
-		var controller = new GameObject("controller");
-		controller.transform.SetParent(pitch.transform);
-		top = new GameObject("roleTop") { tag = "role1" };
-		top.transform.SetParent(controller.transform);
-		top.transform.position = new Vector3(0, 3, 0);
-		bottom = new GameObject("roleBottom") { tag = "role2" };
-		bottom.transform.SetParent(controller.transform);
-		bottom.transform.position = new Vector3(0, -3, 0);
-		var drag = pitch.AddComponent<DragExtension>();
-		typeof(DragExtension).GetField("m_LuaFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(drag, "Recorder");
-		pitch.SetActive(true);
-		Frames(1);
+		pitch = Example.BuildPitch("Recorder");
+		top = pitch.transform.Find("controller/roleTop").gameObject;
+		bottom = pitch.transform.Find("controller/roleBottom").gameObject;
 	}
 
 	void Touch(float x, float y, float dx, float dy)
