@@ -2,6 +2,7 @@
 // prefab would, sets their serialized fields, runs frames, delivers input and prints what changed.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -18,6 +19,7 @@ public static class Example
 		{ "lua", RunLua },
 		{ "pitch", Pitch },
 		{ "carousel", Carousel },
+		{ "spacing", Spacing },
 	};
 
 	const string Usage = @"usage: mono Example.exe <job> <inputs>
@@ -26,7 +28,9 @@ public static class Example
   pitch [robot] <touch>...  touches on the pitch: down:X,Y drag:DX,DY swipe:DX,DY,VELOCITY up
                             (screen pixels of 720x1280; robot tags the top role ""robot"")
   carousel [effect2] <x>... drags the role carousel's content to each x, then confirms the role
-                            (effect2 sets PlayerPrefs ""effect"" to 2 first)";
+                            (effect2 sets PlayerPrefs ""effect"" to 2 first)
+  spacing <text> <spacing> <fontSize> <alignment> [disabled]
+                            spreads a Text's glyphs (\n in the text breaks the line)";
 
 	static int Main(string[] args)
 	{
@@ -68,7 +72,7 @@ public static class Example
 
 	static float[] Numbers(string token)
 	{
-		return token.Substring(token.IndexOf(':') + 1).Split(',').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		return token.Substring(token.IndexOf(':') + 1).Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
 	}
 
 	static GameObject Child(GameObject parent, string name, params Type[] components)
@@ -198,5 +202,52 @@ public static class Example
 			carousel.RoleIndex();
 			Console.WriteLine("role: " + PlayerPrefs.GetInt("role"));
 		}
+	}
+
+	public static TextSpacing BuildSpacing(string text, float spacing, int fontSize, TextAnchor alignment)
+	{
+		Text label = new GameObject("label", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+		label.text = text;
+		label.fontSize = fontSize;
+		label.alignment = alignment;
+		TextSpacing effect = label.gameObject.AddComponent<TextSpacing>();
+		effect.spacing = spacing;
+		return effect;
+	}
+
+	// Rebuilds the Text's mesh as the engine does, a quad (six vertices) a character, line breaks
+	// included, each glyph 0.6 of the font size wide, and runs the effect on it. Gives each glyph's
+	// x before and after.
+	public static List<float[]> Spread(TextSpacing effect)
+	{
+		Text label = effect.GetComponent<Text>();
+		float width = label.fontSize * 0.6f, x = 0;
+		var mesh = new List<UIVertex>();
+		foreach (char c in label.text)
+		{
+			for (int v = 0; v < 6; v++)
+				mesh.Add(new UIVertex { position = new Vector3(v >= 1 && v <= 3 ? x + width : x, 0, 0) });
+			x = c == '\n' ? 0 : x + width;
+		}
+		var vh = new VertexHelper(mesh);
+		effect.ModifyMesh(vh);
+		var spread = new List<UIVertex>();
+		vh.GetUIVertexStream(spread);
+		var glyphs = new List<float[]>();
+		for (int i = 0; i < label.text.Length; i++)
+			if (label.text[i] != '\n')
+				glyphs.Add(new[] { mesh[i * 6].position.x, spread[i * 6].position.x });
+		return glyphs;
+	}
+
+	static void Spacing(string[] args)
+	{
+		string text = args[0].Replace("\\n", "\n");
+		TextSpacing effect = BuildSpacing(text, float.Parse(args[1], CultureInfo.InvariantCulture), int.Parse(args[2]), (TextAnchor)Enum.Parse(typeof(TextAnchor), args[3]));
+		effect.enabled = !args.Contains("disabled");
+		List<float[]> glyphs = Spread(effect);
+		string chars = text.Replace("\n", "");
+		for (int i = 0; i < glyphs.Count; i++)
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}  x {1:0.##} -> {2:0.##}  ({3:+0.##;-0.##;0})", chars[i], glyphs[i][0], glyphs[i][1], glyphs[i][1] - glyphs[i][0]));
 	}
 }
