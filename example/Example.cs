@@ -20,6 +20,8 @@ public static class Example
 		{ "pitch", Pitch },
 		{ "carousel", Carousel },
 		{ "spacing", Spacing },
+		{ "record", Record },
+		{ "buttons", Buttons },
 	};
 
 	const string Usage = @"usage: mono Example.exe <job> <inputs>
@@ -249,5 +251,95 @@ public static class Example
 		string chars = text.Replace("\n", "");
 		for (int i = 0; i < glyphs.Count; i++)
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}  x {1:0.##} -> {2:0.##}  ({3:+0.##;-0.##;0})", chars[i], glyphs[i][0], glyphs[i][1], glyphs[i][1] - glyphs[i][0]));
+	}
+
+	static string Number(float f)
+	{
+		return f.ToString("0.##", CultureInfo.InvariantCulture);
+	}
+
+	// The record prefab, its four frames off to the right, instantiated as the game does.
+	public static GameObject ShowRecord()
+	{
+		var prefab = new GameObject("record", typeof(RectTransform), typeof(UIAnim));
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject frame = Child(prefab, "frame" + i, typeof(RectTransform));
+			frame.transform.localPosition = new Vector3(1000, 300 - 200 * i, 0);
+			GameObject images = Child(frame, "images", typeof(RectTransform));
+			Child(images, "photo", typeof(RectTransform), typeof(Image));
+			Child(images, "badge", typeof(RectTransform), typeof(Image));
+			Child(frame, "score", typeof(RectTransform), typeof(Text));
+			Child(frame, "date", typeof(RectTransform), typeof(Text));
+		}
+		return UnityEngine.Object.Instantiate(prefab, null);
+	}
+
+	static void Record(string[] args)
+	{
+		GameObject record = ShowRecord();
+		Console.WriteLine(record.name + " appears");
+		for (int frame = 1; frame <= 50; frame++)
+		{
+			if (frame == 21)
+			{
+				AppFacade.Instance.SendMessageCommand("Disappear");
+				Console.WriteLine("Disappear sent");
+			}
+			PlayerLoop.Step(0.02f);
+			if (frame % 5 == 0 && record)
+				Console.WriteLine(Number(frame * 0.02f) + " s: " + string.Join("  ", Enumerable.Range(0, 4).Select(i => record.transform.GetChild(i)).Select(f =>
+					"x " + Number(f.localPosition.x) + " a " + Number(f.GetChild(0).GetChild(0).GetComponent<Image>().color.a) + "/" + Number(f.GetChild(1).GetComponent<Text>().color.a))));
+		}
+		Console.WriteLine("panel gone: " + !record);
+	}
+
+	// A button on a panel with UIAnim, a cue text and a guide, joined as the panel does.
+	public static GameObject BuildButtons()
+	{
+		var panel = new GameObject("panel", typeof(RectTransform), typeof(UIAnim));
+		UIAnim anim = panel.GetComponent<UIAnim>();
+		UIClickListener listener = Child(panel, "button", typeof(RectTransform), typeof(Button), typeof(UIClickListener)).GetComponent<UIClickListener>();
+		GameObject cue = Child(panel, "cue", typeof(RectTransform), typeof(Text));
+		GameObject guide = Child(panel, "guide", typeof(RectTransform));
+		listener.OnClickDown += go => anim.BtnClickDown(go);
+		listener.OnClickUp += go => anim.BtnClickUpAndExit(go);
+		listener.OnClickExit += go => anim.BtnClickUpAndExit(go);
+		listener.OnClick += go => anim.CueClickAnim(cue);
+		listener.OnClick += go => anim.GuideClickAnim(guide);
+		PlayerLoop.Step(0.02f);
+		return panel;
+	}
+
+	static void Buttons(string[] args)
+	{
+		GameObject panel = BuildButtons();
+		Transform button = panel.transform.Find("button"), guide = panel.transform.Find("guide");
+		Text cue = panel.transform.Find("cue").GetComponent<Text>();
+		UIClickListener listener = button.GetComponent<UIClickListener>();
+		button.GetComponent<Button>().enabled = !args.Contains("disabled");
+		listener.OnClickDown += go => Console.WriteLine("OnClickDown " + go.name);
+		listener.OnClickUp += go => Console.WriteLine("OnClickUp " + go.name);
+		listener.OnClickExit += go => Console.WriteLine("OnClickExit " + go.name);
+		listener.OnClick += go => Console.WriteLine("OnClick " + go.name);
+		var data = new PointerEventData();
+		foreach (string e in args.Where(a => a != "disabled").Concat(new[] { "wait" }))
+		{
+			Console.WriteLine("> " + e);
+			if (e == "down")
+				listener.OnPointerDown(data);
+			else if (e == "up")
+				listener.OnPointerUp(data);
+			else if (e == "exit")
+				listener.OnPointerExit(data);
+			else if (e == "click")
+				listener.OnPointerClick(data);
+			for (int frame = 1; frame <= (e == "wait" ? 100 : 15); frame++)
+			{
+				PlayerLoop.Step(0.02f);
+				if (frame % 5 == 0 && (e != "wait" || frame % 50 == 0))
+					Console.WriteLine(Number(frame * 0.02f) + " s: button " + Number(button.localScale.x) + ", cue alpha " + Number(cue.color.a) + " active " + cue.gameObject.activeSelf + ", guide " + Number(guide.localScale.x));
+			}
+		}
 	}
 }
