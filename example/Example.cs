@@ -2,9 +2,11 @@
 // prefab would, sets their serialized fields, runs frames, delivers input and prints what changed.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -22,6 +24,7 @@ public static class Example
 		{ "spacing", Spacing },
 		{ "record", Record },
 		{ "buttons", Buttons },
+		{ "update", Update },
 	};
 
 	const string Usage = @"usage: mono Example.exe <job> <inputs>
@@ -341,5 +344,34 @@ public static class Example
 					Console.WriteLine(Number(frame * 0.02f) + " s: button " + Number(button.localScale.x) + ", cue alpha " + Number(cue.color.a) + " active " + cue.gameObject.activeSelf + ", guide " + Number(guide.localScale.x));
 			}
 		}
+	}
+
+	// Runs frames in real time until the check is decided, six seconds at most, and gives "update".
+	public static int CheckForUpdate(string storeUrl, string appVersion)
+	{
+		Application.version = appVersion;
+		var go = new GameObject("updateVersion");
+		go.SetActive(false);
+		UpdateVersion check = go.AddComponent<UpdateVersion>();
+		check.storeUrl = storeUrl;
+		go.SetActive(true);
+		var thread = (Thread)typeof(UpdateVersion).GetField("athread", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(check);
+		Stopwatch clock = Stopwatch.StartNew();
+		float last = 0;
+		for (bool decided = false; !decided && clock.Elapsed.TotalSeconds < 6; )
+		{
+			decided = !thread.IsAlive;
+			Thread.Sleep(20);
+			float now = (float)clock.Elapsed.TotalSeconds;
+			PlayerLoop.Step(now - last);
+			last = now;
+		}
+		UnityEngine.Object.DestroyImmediate(go);
+		return PlayerPrefs.GetInt("update");
+	}
+
+	static void Update(string[] args)
+	{
+		Console.WriteLine("update: " + CheckForUpdate(args[0], args[1]));
 	}
 }

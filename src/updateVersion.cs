@@ -20,6 +20,10 @@ public class UpdateVersion : MonoBehaviour {
 	private char oldVersion01;  
 	private char oldVersion02;
     public GameObject go;
+    /// <summary>
+    /// The store page that gives the version.
+    /// </summary>
+    public string storeUrl = "https://play.google.com/store/apps/details?id=com.Company.ProductName2234";
 
     private Thread athread;
     private bool connected;
@@ -120,7 +124,7 @@ public class UpdateVersion : MonoBehaviour {
 			ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
 			WebClient wb = new WebClient();
 			wb.Credentials = CredentialCache.DefaultCredentials;
-			byte[] data = wb.DownloadData("https://play.google.com/store/apps/details?id=com.Company.ProductName2234");
+			byte[] data = wb.DownloadData(storeUrl);
 			string content = System.Text.Encoding.UTF8.GetString(data);
 			string pattern="softwareVersion\\W*([\\d\\.]+)";
 			// Only the last match is kept.
