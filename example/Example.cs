@@ -35,7 +35,12 @@ public static class Example
   carousel [effect2] <x>... drags the role carousel's content to each x, then confirms the role
                             (effect2 sets PlayerPrefs ""effect"" to 2 first)
   spacing <text> <spacing> <fontSize> <alignment> [disabled]
-                            spreads a Text's glyphs (\n in the text breaks the line)";
+                            spreads a Text's glyphs (\n in the text breaks the line)
+  record                    shows the record panel, then sends it ""Disappear""
+  buttons [disabled] <event>...
+                            pointer events on a button: down, up, exit, click
+  update <page address> <app version>
+                            checks the store page for a newer version";
 
 	static int Main(string[] args)
 	{
