@@ -26,7 +26,8 @@ public class UpdateVersion : MonoBehaviour {
     public string storeUrl = "https://play.google.com/store/apps/details?id=com.Company.ProductName2234";
 
     private Thread athread;
-    private bool connected;
+    // Set by the download thread after the store version, and read by Update.
+    private volatile bool connected;
     /// <summary>
     /// Gives the download five seconds before the thread is aborted.
     /// </summary>
@@ -59,6 +60,10 @@ public class UpdateVersion : MonoBehaviour {
 	{
 		bool isOk = true;
 
+		// A missing certificate, or one issued to another host, is refused.
+		if ((sslPolicyErrors & ~SslPolicyErrors.RemoteCertificateChainErrors) != SslPolicyErrors.None) {
+			return false;
+		}
 		// If there are errors in the certificate chain, look at each error to determine the cause.
 		if (sslPolicyErrors != SslPolicyErrors.None) {
 			for (int i = 0; i < chain.ChainStatus.Length; i++) {

@@ -1,7 +1,10 @@
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
 public class UpdateVersionTest : EngineTest
@@ -44,5 +47,15 @@ public class UpdateVersionTest : EngineTest
 		Assert.Equal(0, Example.CheckForUpdate(store + "1.3", "1.3"));
 		Assert.Equal(0, Example.CheckForUpdate(store + "1.3", "2.0"));
 		Assert.Equal(0, Example.CheckForUpdate(store + "none", "1.2"));
+	}
+
+	[Fact]
+	public void CertificateForAnotherHostIsRefused()
+	{
+		// Left inactive, so no download starts.
+		var go = new GameObject("updateVersion");
+		go.SetActive(false);
+		UpdateVersion check = go.AddComponent<UpdateVersion>();
+		Assert.False(check.MyRemoteCertificateValidationCallback(null, null, new X509Chain(), SslPolicyErrors.RemoteCertificateNameMismatch));
 	}
 }
