@@ -158,8 +158,8 @@ public static class Example
 		UnityEngine.Object.DestroyImmediate(pitch);
 	}
 
-	// The role selector as its prefab holds it: a 400-wide content child per role and one more,
-	// the display as child 2, and the name beside it.
+	// The role selector as its prefab holds it: a 400-wide content child per role, the display as
+	// child 2, and the name beside it.
 	public static ScrollRectCenter BuildCarousel()
 	{
 		var panel = new GameObject("rolePanel", typeof(RectTransform));
@@ -167,7 +167,7 @@ public static class Example
 		GameObject select = Child(panel, "roleSelect", typeof(RectTransform));
 		select.SetActive(false);
 		GameObject content = Child(Child(select, "Viewport", typeof(RectTransform)), "Content", typeof(RectTransform));
-		foreach (string role in new[] { "Messi", "Balotelli", "CRonaldo", "More" })
+		foreach (string role in new[] { "Messi", "Balotelli", "CRonaldo" })
 			((RectTransform)Child(content, role, typeof(RectTransform), typeof(SkeletonGraphic)).transform).sizeDelta = new Vector2(400, 600);
 		Child(select, "Scrollbar", typeof(RectTransform));
 		Child(Child(select, "Display", typeof(RectTransform)), "placeholder", typeof(RectTransform));
@@ -287,7 +287,7 @@ public static class Example
 	{
 		GameObject record = ShowRecord();
 		Console.WriteLine(record.name + " appears");
-		for (int frame = 1; frame <= 50; frame++)
+		for (int frame = 1; frame <= 90; frame++)
 		{
 			if (frame == 21)
 			{

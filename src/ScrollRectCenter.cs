@@ -137,13 +137,12 @@ public class ScrollRectCenter : MonoBehaviour, IEndDragHandler, IDragHandler, IB
 	private Vector3 screenPos;
 	void Update()
     {
-		// Each child is taken as 400 units wide, so a content x of -820 gives x = 2.05 and rounds
-		// to child 2.
-		float x = - _content.localPosition.x/400;
+		// Each child is taken as 400 units wide (or high), so a content x of -820 gives x = 2.05
+		// and rounds to child 2.
+		float x = (Dir == ScrollDir.Horizontal ? - _content.localPosition.x : _content.localPosition.y)/400;
 		float a = Mathf.Round(x);
 		// This fires once the scroll is at least half a child away from the last centred index.
-		// The upper bound childCount-1 keeps the last child from ever being picked.
-		if(Mathf.Abs(x - center)>=0.5f && a>-1 && a < _content.childCount-1 )
+		if(Mathf.Abs(x - center)>=0.5f && a>-1 && a < _content.childCount )
 		{
 			Object.DestroyImmediate (display.GetChild (0).gameObject);
 			GameObject go = _content.GetChild ((int)a).gameObject;

@@ -25,8 +25,12 @@ public class ScrollRectCenterTest : EngineTest
 	{
 		ScrollRectCenter carousel = Example.BuildCarousel();
 		Example.Scroll(carousel, -630);
+		carousel.RoleIndex();
 		Assert.Equal(-800, carousel.GetComponent<ScrollRect>().content.localPosition.x, 0);
 		Assert.Equal("CRonaldo", carousel.CurCenterChildItem.name);
+		// The last role is shown and saved too.
+		Assert.Equal("CRonaldo", carousel.transform.parent.Find("name").GetComponent<Text>().text);
+		Assert.Equal(2, PlayerPrefs.GetInt("role"));
 	}
 
 	[Fact]
