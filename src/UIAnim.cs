@@ -91,7 +91,8 @@ public class UIAnim : View {
 				_index--;
 				yield return new WaitForSeconds(0.1f);
 			}
-			// The panel destroys itself once every frame has been sent off.
+			// The panel destroys itself once the last frame's slide is over.
+			yield return new WaitForSeconds(.8f);
 			if (_index < 0 && gameObject != null)
 			{
 				DestroyImmediate(gameObject);

@@ -20,6 +20,9 @@ public class UIAnimTest : EngineTest
 		Assert.InRange(last.localPosition.x, 200, 999);
 		Assert.InRange(last.GetChild(0).GetChild(1).GetComponent<Image>().color.a, 0.01f, 0.99f);
 		Assert.InRange(last.GetChild(2).GetComponent<Text>().color.a, 0.01f, 0.99f);
+		Frames(40);
+		Assert.True(record);
+		Assert.Equal(1000, last.localPosition.x);
 		Frames(20);
 		Assert.False(record);
 	}
