@@ -91,6 +91,10 @@ public class DragExtension : MonoBehaviour
 			func.Dispose();
 			func = null;
 		}
+		// The handles cached on Start go with the component.
+		foreach (LuaFunction cached in new[] { m_OnDrag, m_OnSwipe, m_OnFingerDown, m_OnFingerUp })
+			if (null != cached)
+				cached.Dispose();
 	}
 
 	void OnDrag(DragGesture gesture)
@@ -112,7 +116,7 @@ public class DragExtension : MonoBehaviour
 				// The screen delta becomes a viewport fraction scaled by 9, so a swipe across the
 				// full screen width moves the role 9 world units.
 				Vector2 offset = Camera.main.ScreenToViewportPoint (gesture.DeltaMove);
-				Vector2 pos = new Vector3 (m_selectRole.transform.position.x + offset.x * 9.0f, m_selectRole.transform.position.y + offset.y * 9.0f, m_selectRole.transform.position.z);
+				Vector3 pos = new Vector3 (m_selectRole.transform.position.x + offset.x * 9.0f, m_selectRole.transform.position.y + offset.y * 9.0f, m_selectRole.transform.position.z);
 
 				// Role 1 stays in the upper half, y 1.8 to 4.5; role 2 stays in the lower half, y
 				// -4.75 to -1.8. Both stay within x -2.3 to 2.3.
