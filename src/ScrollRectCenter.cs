@@ -12,7 +12,7 @@ using DG.Tweening;
 public class ScrollRectCenter : MonoBehaviour, IEndDragHandler, IDragHandler, IBeginDragHandler
 {
 	private List<UnityEngine.AudioClip> clipList;
-	private List<string> name;
+	private List<string> nameList;
     private Text nameText;
 	public ScrollDir Dir;
 	private Transform display;
@@ -61,15 +61,15 @@ public class ScrollRectCenter : MonoBehaviour, IEndDragHandler, IDragHandler, IB
     {
 		nameText = transform.parent.Find("name").GetComponent<Text>();
 		clipList = new List<UnityEngine.AudioClip>();
-		name = new List<string>();
+		nameList = new List<string>();
 		// The clip order must match the name order and the child order of the content, because
 		// both are indexed by the same child index.
 		clipList.Add(Resources.Load ("Audio/Role/Messi/positive02") as AudioClip);
 		clipList.Add(Resources.Load("Audio/Role/Balotelli/positive02") as AudioClip);
 		clipList.Add(Resources.Load("Audio/Role/CRonaldo/positive02") as AudioClip);
-		name.Add("Messi");
-		name.Add("Balotelli");
-		name.Add("CRonaldo");
+		nameList.Add("Messi");
+		nameList.Add("Balotelli");
+		nameList.Add("CRonaldo");
 		// The display node is expected to hold exactly one child at all times, since Update
 		// destroys child 0 before adding a new copy.
 		display = transform.GetChild (2);
@@ -140,24 +140,24 @@ public class ScrollRectCenter : MonoBehaviour, IEndDragHandler, IDragHandler, IB
 		// Each child is taken as 400 units wide (or high), so a content x of -820 gives x = 2.05
 		// and rounds to child 2.
 		float x = (Dir == ScrollDir.Horizontal ? - _content.localPosition.x : _content.localPosition.y)/400;
-		float a = Mathf.Round(x);
+		float nearest = Mathf.Round(x);
 		// This fires once the scroll is at least half a child away from the last centred index.
-		if(Mathf.Abs(x - center)>=0.5f && a>-1 && a < _content.childCount )
+		if(Mathf.Abs(x - center)>=0.5f && nearest>-1 && nearest < _content.childCount )
 		{
 			Object.DestroyImmediate (display.GetChild (0).gameObject);
-			GameObject go = _content.GetChild ((int)a).gameObject;
-			GameObject _go = GameObject.Instantiate (go, display);
-			_go.transform.localPosition = Vector3.zero;
-			_go.GetComponent<Spine.Unity.SkeletonGraphic> ().enabled = true;
-			_go.GetComponent<Spine.Unity.SkeletonGraphic> ().AnimationState.SetAnimation (0,"victory", true);
-			audio [1].clip = clipList [(int)a];
+			GameObject go = _content.GetChild ((int)nearest).gameObject;
+			GameObject copy = GameObject.Instantiate (go, display);
+			copy.transform.localPosition = Vector3.zero;
+			copy.GetComponent<Spine.Unity.SkeletonGraphic> ().enabled = true;
+			copy.GetComponent<Spine.Unity.SkeletonGraphic> ().AnimationState.SetAnimation (0,"victory", true);
+			audio [1].clip = clipList [(int)nearest];
 			audio [1].Play ();
-			nameText.text = name [(int)a];
+			nameText.text = nameList [(int)nearest];
 			// The centred child is hidden in the carousel while its copy plays in the display. The
 			// previously centred child is shown again.
-			_content.GetChild ((int)a).GetComponent<Spine.Unity.SkeletonGraphic> ().enabled = false;
+			_content.GetChild ((int)nearest).GetComponent<Spine.Unity.SkeletonGraphic> ().enabled = false;
 			_content.GetChild (center).GetComponent<Spine.Unity.SkeletonGraphic> ().enabled = true;
-			center = (int)a;
+			center = (int)nearest;
 			audio [0].Play ();
 		}
 
@@ -233,16 +233,16 @@ public class ScrollRectCenter : MonoBehaviour, IEndDragHandler, IDragHandler, IB
     private float FindClosestChildPos(float currentPos, out int curCenterChildIndex)
     {
         float closest = 0f;
-        float closestDetal = Mathf.Infinity;
+        float closestDelta = Mathf.Infinity;
         // With no stored child positions the index stays -1 and the target is 0.
         curCenterChildIndex = -1;
         for (int i = 0; i < _childrenPos.Count; ++i)
         {
             float pos = _childrenPos[i];
-            float delt = Mathf.Abs(pos - currentPos);
-            if (delt < closestDetal)
+            float delta = Mathf.Abs(pos - currentPos);
+            if (delta < closestDelta)
             {
-                closestDetal = delt;
+                closestDelta = delta;
                 closest = pos;
 
                 curCenterChildIndex = i;
