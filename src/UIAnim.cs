@@ -12,9 +12,9 @@ public class UIAnim : View {
 
 	private Vector3 clickScale;
 	private List<GameObject> goList;  //相框列表
-	private int index;
+	private int appearIndex;
 
-    private int _index;
+    private int disappearIndex;
     void Awake()
     {
         m_kMsgList = new List<string>()
@@ -28,8 +28,8 @@ public class UIAnim : View {
 
         // Disappear walks the frames from the last, index 3, down to 0. Both counters are never
         // reset, so each animation runs only once.
-        _index = 3;
-		index = 0;
+        disappearIndex = 3;
+		appearIndex = 0;
 		// Only the record panel collects frames; on other objects goList stays null and the
 		// message handlers do nothing.
 		if (this.transform.name == "record(Clone)")
@@ -55,10 +55,10 @@ public class UIAnim : View {
     {
         if (transform.name == "record(Clone)")
         {
-            while (index < 4)
+            while (appearIndex < 4)
             {
-                Tweener dg = goList[index].transform.DOLocalMove(new Vector3(0, goList[index].transform.localPosition.y, 0), .2f);
-                index++;
+                goList[appearIndex].transform.DOLocalMove(new Vector3(0, goList[appearIndex].transform.localPosition.y, 0), .2f);
+                appearIndex++;
                 // Each frame starts one frame after the last, giving a staggered slide-in.
                 yield return 0;
             }
@@ -69,31 +69,31 @@ public class UIAnim : View {
 	{
 		if (transform.name == "record(Clone)")
 		{
-			while (_index > -1)
+			while (disappearIndex > -1)
 			{
-				Tweener dg = goList[_index].transform.DOLocalMove(new Vector3(1000, goList[_index].transform.localPosition.y, 0), .8f);
-				for(int i = 0; i < goList[_index].transform.childCount;i ++)
+				goList[disappearIndex].transform.DOLocalMove(new Vector3(1000, goList[disappearIndex].transform.localPosition.y, 0), .8f);
+				for(int i = 0; i < goList[disappearIndex].transform.childCount;i ++)
 				{
 					if(i == 0)
 					{
-						for(int j = 0;j < goList[_index].transform.GetChild(0).childCount;j++)
+						for(int j = 0;j < goList[disappearIndex].transform.GetChild(0).childCount;j++)
 						{
 							// Child 0 holds images whose own children fade out; the other children
 							// are expected to carry a Text.
-							goList[_index].transform.GetChild (0).GetChild (j).GetComponent<Image> ().DOFade(0,.4f);
+							goList[disappearIndex].transform.GetChild (0).GetChild (j).GetComponent<Image> ().DOFade(0,.4f);
 						}
 					}
 					else
 					{
-						goList[_index].transform.GetChild (i).GetComponent<Text> ().DOFade (0, .4f);
+						goList[disappearIndex].transform.GetChild (i).GetComponent<Text> ().DOFade (0, .4f);
 					}
 				}
-				_index--;
+				disappearIndex--;
 				yield return new WaitForSeconds(0.1f);
 			}
 			// The panel destroys itself once the last frame's slide is over.
 			yield return new WaitForSeconds(.8f);
-			if (_index < 0 && gameObject != null)
+			if (disappearIndex < 0 && gameObject != null)
 			{
 				DestroyImmediate(gameObject);
 			}
@@ -130,15 +130,13 @@ public class UIAnim : View {
 			// time it is activated.
 			t.color = col;
 			go.SetActive(false);
-			return; 
 		};
 	}
 
     public void GuideClickAnim(GameObject go)
     {   
 		go.transform.DOScale(1.1f, 0.1f).onComplete = delegate () {
-			go.transform.DOScale(1, 0.1f);
-			return;};
+			go.transform.DOScale(1, 0.1f);};
     }
 
     public override void OnMessage(IMessage kMsg)
