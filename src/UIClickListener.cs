@@ -6,52 +6,52 @@ using UnityEngine.EventSystems;
 /// Turns pointer events into plain C# events carrying this GameObject, so a listener can tell which
 /// object fired.
 /// </summary>
-public class UIClickListener : UnityEngine.MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler, IPointerClickHandler
+public class UIClickListener : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler, IPointerClickHandler
 {
-    public delegate void UIEventProxy(UnityEngine.GameObject gb);
+    public delegate void UIEventProxy(GameObject go);
 
-    public event UIClickListener.UIEventProxy OnClickDown;
+    public event UIEventProxy OnClickDown;
 
-    public event UIClickListener.UIEventProxy OnClickExit;
+    public event UIEventProxy OnClickExit;
 
-    public event UIClickListener.UIEventProxy OnClickUp;
+    public event UIEventProxy OnClickUp;
 
-    public event UIClickListener.UIEventProxy OnClick;
+    public event UIEventProxy OnClick;
 
     public void OnPointerUp(PointerEventData eventData)
     {
         if (OnClickUp != null)
         {
-            OnClickUp(base.gameObject);
+            OnClickUp(gameObject);
         }
     }
 
     /// <summary>
     /// Exit also fires while the pointer is not pressed, so listeners see it on any hover leaving.
     /// </summary>
-    public void OnPointerExit(UnityEngine.EventSystems.PointerEventData eventData)
+    public void OnPointerExit(PointerEventData eventData)
     {
         if (OnClickExit != null)
         {
-            OnClickExit(base.gameObject);
+            OnClickExit(gameObject);
         }
 
     }
 
-    public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData)
+    public void OnPointerDown(PointerEventData eventData)
     {
         if (OnClickDown != null)
         {
-            OnClickDown(base.gameObject);
+            OnClickDown(gameObject);
         }
     }
 
 
-    public void OnPointerClick(UnityEngine.EventSystems.PointerEventData eventData)
+    public void OnPointerClick(PointerEventData eventData)
     {
         if (OnClick != null)
         {
-            OnClick(base.gameObject);
+            OnClick(gameObject);
         }
     }
 }
