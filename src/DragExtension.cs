@@ -166,12 +166,11 @@ public class DragExtension : MonoBehaviour
 	void OnSwipe(SwipeGesture gesture)
     {
 		if (m_selectRole) {
-			Vector2 move = gesture.Move;
 			float velocity = gesture.Velocity;
-			int dx = (int)gesture.Direction;
+			int direction = (int)gesture.Direction;
 
 			if (null != m_OnSwipe) {
-				m_OnSwipe.Call (GetInstanceID (), velocity, dx, m_selectRole.tag);
+				m_OnSwipe.Call (GetInstanceID (), velocity, direction, m_selectRole.tag);
 			}
 		}
     }
