@@ -98,14 +98,14 @@ public class TextSpacing : BaseMeshEffect {
 				UIVertex v5 = verts [index5];
 				UIVertex v6 = verts [index6];
 
-				Vector3 cimg = Vector3.right * (offset * charIndex - lineOffset);
+				Vector3 shift = Vector3.right * (offset * charIndex - lineOffset);
 
-				v1.position += cimg;
-				v2.position += cimg;
-				v3.position += cimg;
-				v4.position += cimg;
-				v5.position += cimg;
-				v6.position += cimg;
+				v1.position += shift;
+				v2.position += shift;
+				v3.position += shift;
+				v4.position += shift;
+				v5.position += shift;
+				v6.position += shift;
 
 				verts [index1] = v1;
 				verts [index2] = v2;
