@@ -32,7 +32,7 @@ public class UpdateVersion : MonoBehaviour {
     /// Gives the download five seconds before the thread is aborted.
     /// </summary>
     private float timer = 5;
-    private string s = string.Empty;
+    private string versionText = string.Empty;
     void StartThread()
     {
         athread = new Thread(goThread);
@@ -127,25 +127,25 @@ public class UpdateVersion : MonoBehaviour {
 		try
 		{ 
 			ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
-			WebClient wb = new WebClient();
-			wb.Credentials = CredentialCache.DefaultCredentials;
-			byte[] data = wb.DownloadData(storeUrl);
+			WebClient client = new WebClient();
+			client.Credentials = CredentialCache.DefaultCredentials;
+			byte[] data = client.DownloadData(storeUrl);
 			string content = System.Text.Encoding.UTF8.GetString(data);
 			string pattern="softwareVersion\\W*([\\d\\.]+)";
 			// Only the last match is kept.
 			foreach(Match m in Regex.Matches(content, pattern))
 			{
-				s = m.Value;
+				versionText = m.Value;
 			}
-			if (s.Length < 3)
+			if (versionText.Length < 3)
 			{
 				connected = false;
 				return;
 			}
 			// Reads the last and third-to-last characters: "softwareVersion 1.3" gives '1' and
 			// '3'.
-			currentVersion02 = s[s.Length-1];
-			currentVersion01 = s[s.Length-3];
+			currentVersion02 = versionText[versionText.Length-1];
+			currentVersion01 = versionText[versionText.Length-3];
 			Debug.Log("currentVersion" + currentVersion01);
 			Debug.Log("currentVersion" + currentVersion02);
 			connected = true;
